@@ -13,6 +13,7 @@ public class NSendReviewData : MonoBehaviour {
     public Button oneBtn;
     public Button twoBtn;
     public Button threeBtn;
+    public string url = "http://reviews.example/quiz/add_review/add_review.php";
 	// Use this for initialization
 	void Start () {
         completePanel.SetActive(false);
@@ -36,7 +37,7 @@ public class NSendReviewData : MonoBehaviour {
         form.AddField("date", date_time.ToString());
         form.AddField("ID", ratebox.playMarketAppBundleId);
 
-        WWW www = new WWW("http://reviews.example/quiz/add_review/add_review.php", form);
+        WWW www = new WWW(url, form);
         
         // The complete panel appears before the server answers, whatever the outcome.
         completePanel.SetActive(true);

@@ -1,0 +1,6 @@
+namespace PELVODEX
+{
+	public class KJSequenceCommand
+	{
+	}
+}
