@@ -78,6 +78,9 @@ public abstract class Play : IDisposable
     /// <summary>Taps every right tile, which ends the level.</summary>
     protected string Solve()
     {
-        return Tiles(true).Select(Do).Last();
+        string screen = "";
+        foreach (string tile in Tiles(true))
+            screen = Do("tap " + tile);
+        return screen;
     }
 }
