@@ -61,13 +61,8 @@ namespace UnityEngine
     public static class Random
     {
         static System.Random rng = new System.Random();
-        static int current;
 
-        public static int seed
-        {
-            get { return current; }
-            set { current = value; rng = new System.Random(value); }
-        }
+        public static int seed { set { rng = new System.Random(value); } }
 
         public static float value { get { return (float)rng.NextDouble(); } }
 
@@ -92,10 +87,10 @@ namespace UnityEngine
         public AddComponentMenu(string menuName) { }
     }
 
+    /// <summary>Nothing is drawn here, so nothing is animated.</summary>
     public class Animator : Behaviour
     {
-        public string state;
-        public void Play(string stateName) { state = stateName; }
+        public void Play(string stateName) { }
     }
 
     public class TextAsset : Object { public string text; }
