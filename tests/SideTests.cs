@@ -9,13 +9,19 @@ using Xunit;
 
 public class ReviewTests : Play
 {
-    [Fact]
-    public void PostsTheReviewToTheServerAndShowsTheCompletePanel()
+    /// <summary>An address on this machine where nothing listens yet.</summary>
+    static string FreePrefix()
     {
         var probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
-        string prefix = "http://localhost:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
         probe.Stop();
+        return "http://localhost:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+    }
+
+    [Fact]
+    public void PostsTheReviewToTheServerAndShowsTheCompletePanel()
+    {
+        string prefix = FreePrefix();
         string stored = Path.GetTempFileName();
         var server = Process.Start(new ProcessStartInfo("dotnet", new[] { Path.Combine(AppContext.BaseDirectory, "ReviewServer.dll"), prefix, stored }) { RedirectStandardOutput = true });
         try
@@ -39,6 +45,17 @@ public class ReviewTests : Play
             server.Kill();
             File.Delete(stored);
         }
+    }
+
+    [Fact]
+    public void WithTheServerDownLogsTheErrorAndStillShowsTheCompletePanel()
+    {
+        Program.reviewUrl = FreePrefix() + "add_review";
+        Game();
+        Do("tap Feedback");
+        string screen = Do("tap Send");
+        Assert.Contains("refused", screen);
+        Assert.NotNull(Shown(screen, "ReviewComplete"));
     }
 }
 
