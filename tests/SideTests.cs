@@ -14,8 +14,9 @@ public class ReviewTests : Play
     {
         var probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
         probe.Stop();
-        return "http://localhost:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+        return "http://localhost:" + port + "/";
     }
 
     [Fact]
