@@ -37,7 +37,7 @@ public class LevelStartTests : Play
         Assert.All(new[] { "FF6000", "FFC000", "8000A0" }, c => Assert.Matches(@"Tile\d+: #" + c + ", tap", game));
         Assert.Contains("[admob] banner", game);
         Assert.Contains("[local notification]", game);
-        Assert.Null(Shown(game, "HeartPanel" + "Title"));
+        Assert.Null(Shown(game, "HeartPanelTitle"));
     }
 }
 
