@@ -136,7 +136,7 @@ public class GameController : MonoBehaviour
 
 	/// <summary>
 	/// The index is reloaded from PlayerPrefs here, so EndQuestion's increment or
-	/// SelectLevel.Select decides which puzzle loads.
+	/// SelectLevel.Select decides which puzzle loads. After the last puzzle the first comes again.
 	/// </summary>
 	public void NextQuestion ()
 	{
@@ -145,7 +145,7 @@ public class GameController : MonoBehaviour
         RateBox.Instance.Show();
 
         buttonHint.ForEach( i => i.interactable = true);
-		currentQuestionIndex = PlayerPrefs.GetInt ("currentQuestionIndex", 0);
+		currentQuestionIndex = PlayerPrefs.GetInt ("currentQuestionIndex", 0) % answerList.Count;
 		CheckLife ();
 		levelText.text = currentQuestionIndex.ToString ();
 		SetImage ();

@@ -83,8 +83,10 @@ public class NTimer : MonoBehaviour
         }
         else
         {
-            // Update doesn't run while paused, so the wall-clock gap is removed here.
+            // Update doesn't run while paused, so the wall-clock gap is removed here. Both handlers
+            // move the mark on, so when pause and focus both fire the gap is removed once.
             f_timeLeft -= (DateTime.Now - timeNow).TotalSeconds;
+            timeNow = DateTime.Now;
         }
     }
     void OnApplicationFocus(bool isGamePause)
@@ -96,6 +98,7 @@ public class NTimer : MonoBehaviour
         else
         {
             f_timeLeft -= (DateTime.Now - timeNow).TotalSeconds;
+            timeNow = DateTime.Now;
         }
     }
 
@@ -157,12 +160,17 @@ public class NTimer : MonoBehaviour
         timerText.gameObject.SetActive(false);
         if (callBack != null)
         {
-            callBack();
+            // Taken before the call, so it runs once and a callback that restarts the timer keeps
+            // its own.
+            Action stopped = callBack;
+            callBack = null;
+            stopped();
         }
     }
     public void StopTimerNoCallBack()
     {
         f_timeLeft = 0;
+        callBack = null;
 
         if (button != null)
             button.interactable = true;

@@ -16,7 +16,6 @@ public class SelectLevel : MonoBehaviour {
 	/// plays its "Play" animation.
 	/// </summary>
 	public void SetLock(bool isLock){
-		this.isLock = isLock;
 		if (index == 0) {
 			isLock = false;
 		}
@@ -24,6 +23,7 @@ public class SelectLevel : MonoBehaviour {
 			isLock = false;
 			animator.Play ("Play");
 		}
+		this.isLock = isLock;
 		if (isLock) {
 			locked.gameObject.SetActive (true);
 			button.interactable = false;

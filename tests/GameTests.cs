@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 public class LevelListTests : Play
@@ -148,7 +149,7 @@ public class RewardVideoTests : Play
 public class NextLevelTests : Play
 {
     [Fact]
-    public void OpensTheFollowingLevelAfterAnInterstitial()
+    public void OpensTheFollowingLevelAfterAnInterstitialAndTheFirstAfterTheLast()
     {
         Game();
         Solve();
@@ -157,6 +158,14 @@ public class NextLevelTests : Play
         Assert.Equal("\"1\"", Shown(screen, "Level"));
         Assert.Equal("forest-0", Shown(screen, "Picture0"));
         Assert.Null(Shown(screen, "Answer"));
+
+        for (int level = 1; level < 8; level++)
+        {
+            Solve();
+            screen = Do("tap Next");
+        }
+        Assert.Equal("\"0\"", Shown(screen, "Level"));
+        Assert.Equal("sunset-0", Shown(screen, "Picture0"));
     }
 }
 
@@ -175,5 +184,22 @@ public class RestartTests : Play
         Assert.Equal(new[] { "\"9\"", "\"1\"", "\"1\"", "\"1\"" }, new[] { "Heart", "HintCount", "SkipCount", "Level" }.Select(n => Shown(screen, n)));
         Assert.Equal("#FFFFFF, locked", Shown(screen, "Video"));
         Assert.Matches("\"04:5[0-9]\"", Shown(screen, "VideoTime"));
+    }
+}
+
+public class TimerTests : Play
+{
+    [Fact]
+    public void CallsBackOnceWhenItRunsOutAndNotWhenFoundExpired()
+    {
+        Game();
+        NTimer timer = SceneManager.All().First(g => g.name == "Video").GetComponent<NTimer>();
+        int calls = 0;
+        Assert.True(timer.CheckTimerAndStop(() => calls++));
+        Do("wait 0.1");
+        Assert.Equal(0, calls);
+        timer.StartTimerSeconds(0, () => calls++);
+        Do("wait 0.1");
+        Assert.Equal(1, calls);
     }
 }
