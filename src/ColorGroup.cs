@@ -13,7 +13,7 @@ public class ColorGroup : MonoBehaviour
     /// </summary>
     public void CreateColor(List<Color> colorList)
     {
-        RancomColor();
+        RandomColor();
         PutCorrectColor(colorList);
     }
 
@@ -31,7 +31,7 @@ public class ColorGroup : MonoBehaviour
         );
     }
 
-    void RancomColor()
+    void RandomColor()
     {
         UnlockAllButton();
 

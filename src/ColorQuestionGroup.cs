@@ -17,11 +17,11 @@ public class ColorQuestionGroup : MonoBehaviour
 
         for (int i = 0; i < count; i++)
         {
-            var créatep = Instantiate(prefabQuestionFrame);
-            créatep.transform.SetParent(gameObject.transform);
+            var questionFrame = Instantiate(prefabQuestionFrame);
+            questionFrame.transform.SetParent(gameObject.transform);
             // Reparenting can change the scale, so it is set back to one.
-            créatep.transform.localScale = Vector2.one;
-            colorQuestionList.Add(créatep.GetComponent<ColorQuestion>());
+            questionFrame.transform.localScale = Vector2.one;
+            colorQuestionList.Add(questionFrame.GetComponent<ColorQuestion>());
         }
 
     }

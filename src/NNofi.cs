@@ -25,7 +25,7 @@ public class NNofi : MonoBehaviour
 
     public static void ScheduleCustom(string title, string msg, int nextMin)
     {
-        NotificationParams np_2 = new NotificationParams
+        NotificationParams notificationParams = new NotificationParams
         {
             Id = UnityEngine.Random.Range(0, int.MaxValue),
             Delay = TimeSpan.FromMinutes(nextMin),
@@ -40,7 +40,7 @@ public class NNofi : MonoBehaviour
             LargeIcon = "app_icon",
 
         };
-        NotificationManager.SendCustom(np_2);
+        NotificationManager.SendCustom(notificationParams);
     }
 
     void ScheduleNotificationForiOSWithMessage(string text, DateTime fireDate)
