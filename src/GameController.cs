@@ -293,7 +293,7 @@ public class GameController : MonoBehaviour
 
         // The wait grows one second per level and is capped at 300. Level 40 waits 45 seconds;
         // level 400 waits 300.
-        int timeSet = timeForFreeRefill + Mathf.FloorToInt((float)currentQuestionIndex);
+        int timeSet = timeForFreeRefill + Mathf.FloorToInt(currentQuestionIndex);
         if (timeSet > 300) {
             timeSet = 300;
         }
@@ -373,11 +373,7 @@ public class GameController : MonoBehaviour
 	/// </summary>
 	string[] GetAnswerList ()
 	{
-		string[] answerStringList;
-		List<string> list = new List<string> ();
-		list = answerList;
-		answerStringList = list [currentQuestionIndex].Split (","[0]);
-		return answerStringList;
+		return answerList [currentQuestionIndex].Split (","[0]);
 	}
 
 	string GetStringAnswer ()

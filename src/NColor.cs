@@ -7,8 +7,7 @@ public class NColor : MonoBehaviour {
 	/// </summary>
 	public static string colorToHex(Color32 color)
 	{
-		string hex = color.r.ToString("X2") + color.g.ToString("X2") + color.b.ToString("X2");
-		return hex;
+		return color.r.ToString("X2") + color.g.ToString("X2") + color.b.ToString("X2");
 	}
 
 	/// <summary>
@@ -27,6 +26,6 @@ public class NColor : MonoBehaviour {
 		if(hex.Length == 8){
 			a = byte.Parse(hex.Substring(6,2), System.Globalization.NumberStyles.HexNumber);
 		}
-		return (Color32)new Color32(r,g,b,a);
+		return new Color32(r,g,b,a);
 	}
 }

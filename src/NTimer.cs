@@ -28,13 +28,12 @@ public class NTimer : MonoBehaviour
         this.callBack = callBack;
         // A missing key gives 0, which FromBinary turns into a time in the past, so the timer
         // starts unlocked.
-        long temp = Convert.ToInt64(PlayerPrefs.GetString(mainObjectTimmer.name, "0"));
-        oldDateNextHour = DateTime.FromBinary(temp);
+        oldDateNextHour = DateTime.FromBinary(Convert.ToInt64(PlayerPrefs.GetString(mainObjectTimmer.name, "0")));
         print(oldDateNextHour);
         nextStopTime = oldDateNextHour;
 
         // ขังเวลาไว้ เกินเวลาค่อยปล่อย
-        if (oldDateNextHour.Ticks - DateTime.Now.Ticks > (long)0)
+        if (oldDateNextHour.Ticks - DateTime.Now.Ticks > 0)
         {
             StartOldTimer();
             return false;
