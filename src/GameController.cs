@@ -109,7 +109,7 @@ public class GameController : MonoBehaviour
 		
 		// The refill only runs below five hearts. It restarts for another 300 seconds only when
 		// CheckTimerAndStop returns true.
-		if (Heart < 5) {
+		if (Heart < maxHeart) {
 			if (refillHeart.CheckTimerAndStop (AddHeartFromRefill)) {
 				refillHeart.StartTimerSeconds (timeForRefill, AddHeartFromRefill);
 			}
@@ -294,8 +294,8 @@ public class GameController : MonoBehaviour
         // The wait grows one second per level and is capped at 300. Level 40 waits 45 seconds;
         // level 400 waits 300.
         int timeSet = timeForFreeRefill + Mathf.FloorToInt(currentQuestionIndex);
-        if (timeSet > 300) {
-            timeSet = 300;
+        if (timeSet > timeForRefill) {
+            timeSet = timeForRefill;
         }
 		refillFreeHeart.StartTimerSeconds (timeSet, CallBackTimer);
 		// Every third out-of-life shows the promotion. The counter lives only in memory and starts
