@@ -8,7 +8,7 @@ public class NNofi : MonoBehaviour
     public string title = "ทายเนื้อคู่";
     public string msg = "มาดูดวงกันสิ อาจจะเจอเนื้อคู่วันนี้ก็ได้นะ";
 
-    public int nextMin = (60) * 24;
+    public int nextMin = 60 * 24;
     void Start()
     {
         // The key holds the binary DateTime of the next allowed schedule. The default "0" means it
